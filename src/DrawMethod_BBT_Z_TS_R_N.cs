@@ -15,6 +15,10 @@ namespace DrawMethod_BBT_Z_TS_R_N
             return (new string[] { "BBT_Z_TS_R_N" }, (s, d, tempIds) =>
             {
 
+                // s must hold a "color" key in a form WebColorConverter accepts, such as a name or
+                // "#RRGGBB"; it is read first, so a bad one throws before anything is drawn.
+                var clr = (Color)new System.Web.UI.WebControls.WebColorConverter().ConvertFromString(s["color"]);
+
                 double TSL1 = d["TSL1"];
                 double TSL2 = d["TSL2"];
                 double TSL3 = d["TSL3"];
@@ -101,9 +105,6 @@ namespace DrawMethod_BBT_Z_TS_R_N
                     Tools.AddXData(number, i.Key, i.Value.ToString());
                 }
 
-                // s must hold a "color" key in a form WebColorConverter accepts, such as a name or
-                // "#RRGGBB"; otherwise this throws after the solid is already drawn.
-                var clr = (Color)new System.Web.UI.WebControls.WebColorConverter().ConvertFromString(s["color"]);
                 Tools.SetObjectColor(number, clr.R, clr.G, clr.B);
             });
         }

@@ -68,4 +68,11 @@ public class DrawMethodTests
         var solid = Draw(("北偏角", 90), ("x", 1000), ("z", 1));
         AssertPoint(1050, -50, -2, solid.Vertices[0]);
     }
+
+    [Fact]
+    public void BadColourThrowsWithNothingDrawn()
+    {
+        Assert.ThrowsAny<Exception>(() => Draw(("color", "nosuchcolour")));
+        Assert.Empty(CCreateObject.Drawing);
+    }
 }
