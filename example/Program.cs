@@ -32,7 +32,7 @@ static class Program
         action(s, d, new List<ulong>());
         foreach (var o in CCreateObject.Drawing)
         {
-            Console.WriteLine($"object {o.Key}, colour RGB {string.Join(", ", o.Value.Color ?? new byte[0])}");
+            Console.WriteLine($"object {o.Key}, colour RGB {string.Join(", ", o.Value.Color)}");
             Console.WriteLine("vertices: " + string.Join(" ", o.Value.Vertices));
             Console.WriteLine("extended data: " + string.Join(", ", o.Value.XData.Select(x => $"{x.Key}={x.Value}")));
         }
