@@ -2,7 +2,6 @@ using MainFormWithIterface;
 using Mrx.Plugin;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Xunit;
 
 public class DrawMethodTests
