@@ -58,7 +58,7 @@ namespace DrawMethod_BBT_Z_TS_R_N
                 double dx = d["x"];
                 double dy = d["y"];
                 double dz = d["z"];
-                double 扭面 = d["北偏角"];
+                double 北偏角 = d["北偏角"];
 
                 // l1 and l2 form the full-length pair, lofted into the first solid; l44 sits on
                 // the same plane as l2 but only cd2 long, and lofts to l3 to form the narrower
@@ -93,7 +93,7 @@ namespace DrawMethod_BBT_Z_TS_R_N
 
                 // Rotate about the origin before the move, so the solid turns about its own base
                 // point and not about (dx, dy, dz).
-                CCreateObject.ObjectTransform_Z(number, 扭面);
+                CCreateObject.ObjectTransform_Z(number, 北偏角);
                 CCreateObject.ObjectMove(number, new Point(), new Point(dx, dy, dz));
 
                 foreach (var i in s)
