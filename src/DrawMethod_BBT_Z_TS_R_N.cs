@@ -81,8 +81,8 @@ namespace DrawMethod_BBT_Z_TS_R_N
                 ulong xiti = CCreateObject.LoftSolid(ref xhs[0], xhs.Length);
                 ulong xiti2 = CCreateObject.LoftSolid(ref xhs2[0], xhs2.Length);
 
-                ulong[] en = new ulong[] { xiti, xiti2 };
-                ulong number = CCreateObject.BoolUnion(ref en[0], en.Length);
+                ulong[] solids = new ulong[] { xiti, xiti2 };
+                ulong solid = CCreateObject.BoolUnion(ref solids[0], solids.Length);
 
                 // The outlines are removed only after both lofts and the union are done, because
                 // the lofts read them.
@@ -93,19 +93,19 @@ namespace DrawMethod_BBT_Z_TS_R_N
 
                 // Rotate about the origin before the move, so the solid turns about its own base
                 // point and not about (dx, dy, dz).
-                CCreateObject.ObjectTransform_Z(number, 北偏角);
-                CCreateObject.ObjectMove(number, new Point(), new Point(dx, dy, dz));
+                CCreateObject.ObjectTransform_Z(solid, 北偏角);
+                CCreateObject.ObjectMove(solid, new Point(), new Point(dx, dy, dz));
 
                 foreach (var i in s)
                 {
-                    Tools.AddXData(number, i.Key, i.Value);
+                    Tools.AddXData(solid, i.Key, i.Value);
                 }
                 foreach (var i in d)
                 {
-                    Tools.AddXData(number, i.Key, i.Value.ToString());
+                    Tools.AddXData(solid, i.Key, i.Value.ToString());
                 }
 
-                Tools.SetObjectColor(number, clr.R, clr.G, clr.B);
+                Tools.SetObjectColor(solid, clr.R, clr.G, clr.B);
             });
         }
     }
